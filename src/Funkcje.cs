@@ -1,0 +1,11 @@
+                
+namespace KompletacjaMELRATRA
+{
+	class Funkcje
+	{
+
+		public Funkcje()
+		{
+		}
+	}
+}
