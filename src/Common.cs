@@ -2,6 +2,8 @@ using System;
 using System.Text;
 using System.Data.SqlClient;
 using System.Data;
+using System.Data.SqlServerCe;
+using System.Drawing;
 using System.Security.Cryptography;
 using System.IO;
 using System.Windows.Forms;
@@ -157,6 +159,68 @@ namespace KompletacjaMELRATRA
             // 1 means the file was written.
             return 1;
         }
+////////////////////
+    // ustawia formatke w lewym gornym rogu obszaru roboczego ekranu i zmniejsza ja, gdy ekran jest mniejszy
+    public static void ResizeForm(Form form)
+    {
+        Rectangle obszar = Screen.PrimaryScreen.WorkingArea;
+        form.StartPosition = FormStartPosition.Manual;
+        form.Location = obszar.Location;
+        if (form.Width > obszar.Width) form.Width = obszar.Width;
+        if (form.Height > obszar.Height) form.Height = obszar.Height;
+    }
+////////////////////
+    // numer seryjny terminala Symbol, "" gdy to nie ten terminal
+    public static string SMGetSerialNumber()
+    {
+        try { return new Symbol.ResourceCoordination.TerminalInfo().ESN; }
+        catch { return ""; }
+    }
+////////////////////
+    // numer seryjny terminala Datalogic, "" gdy to nie ten terminal
+    public static string DSGetSerialNumber()
+    {
+        try { return datalogic.device.Device.GetSerialNumber(); }
+        catch { return ""; }
+    }
+////////////////////
+    // licencja: klucz zapisany w pliku obok programu musi byc skrotem MD5 numeru seryjnego terminala
+    public static bool CheckLicence()
+    {
+        if (Program.SerialNumber == "") return false;
+        try
+        {
+            string klucz = File.ReadAllText(Program.ApplicationPath + "\\licencja.txt").Trim();
+            return klucz == new Common().getMd5Hash(Program.SerialNumber);
+        }
+        catch { return false; }
+    }
+////////////////////
+    public static int IleDokumentów()
+    {
+        return WidokDokumenty(255).Rows.Count;
+    }
+////////////////////
+    // jeden wiersz na dokument; 255 - wszystkie statusy, inaczej tylko dokumenty o danym StatusDok
+    public static DataTable WidokDokumenty(int filtr)
+    {
+        SqlCeCommand cmd = new SqlCeCommand("SELECT NumerPelny, COUNT(*) AS Pozycji, SUM(Ilosc) AS Ilosc, SUM(IloscKompletacja) AS IloscKompletacja, "
+            + "MAX(StatusDok) AS StatusDok, CAST(SUM(IloscKompletacja) * 100 / SUM(Ilosc) AS int) AS Procent, MAX(Kontrahent) AS Kontrahent "
+            + "FROM kompletacja" + (filtr == 255 ? "" : " WHERE StatusDok=@StatusDok") + " GROUP BY NumerPelny ORDER BY NumerPelny", Program.Connection);
+        if (filtr != 255) cmd.Parameters.AddWithValue("@StatusDok", filtr);
+        DataTable dataTable = new Funkcje().FillDataTableSQL(cmd);
+        cmd.Dispose();
+        return dataTable;
+    }
+////////////////////
+    public static void ZmienStatusDokumentu(string numer, int status)
+    {
+        SqlCeCommand cmd = new SqlCeCommand("UPDATE kompletacja SET StatusDok=@StatusDok WHERE NumerPelny=@NumerPelny", Program.Connection);
+        cmd.Parameters.AddWithValue("@StatusDok", status);
+        cmd.Parameters.AddWithValue("@NumerPelny", numer);
+        cmd.ExecuteNonQuery();
+        cmd.Dispose();
+    }
 ////////////////////
     }
 }

@@ -19,6 +19,13 @@ namespace KompletacjaMELRATRA
         public static bool GetDocsSfera = true;
         public static bool SzukajWeWszytkichMagazynach = false;
         public static int SortField = 1;
+        // transmisja z terminala: host komputera w trybie USB albo podany przez uzytkownika
+        public static bool TransmisjaUSB = false;
+        public static String TransmisjaDefaultHost = "ppp_peer";
+        public static String TransmisjaUserHost = "";
+        public static int TransmisjaDefaultPort = 8080;    // port, na ktorym slucha TransmissionData
+        public static int TransmisjaTimeout = 3;           // liczba prob pobrania
+        public static bool OverwriteOldDocs = false;
        
         //////////////////////////////////////////////////////////////////////
         // wczytuje parametry z pliku
