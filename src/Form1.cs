@@ -551,7 +551,7 @@ namespace KompletacjaMELRATRA
 				}
 
 				// The schema is written with the data so that column types travel with the rows.
-				Docs.WriteXml(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\po_kompletacji.xml", XmlWriteMode.WriteSchema);
+				Docs.WriteXml(Program.ApplicationPath + @"\po_kompletacji.xml", XmlWriteMode.WriteSchema);
 				Docs.Dispose();
 				SendTowary();
 			}
@@ -717,7 +717,7 @@ namespace KompletacjaMELRATRA
 
 			try
 			{
-				oFile = File.OpenRead(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\po_kompletacji.xml"); //plik docelowy
+				oFile = File.OpenRead(Program.ApplicationPath + @"\po_kompletacji.xml"); //plik docelowy
 				connection = new TcpClient(ip_address, Parametry.TransmisjaDefaultPort);
 				netStream = connection.GetStream();
 				

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Threading;
+using System.IO;
 
 namespace KompletacjaMELRATRA
 {
@@ -164,7 +165,22 @@ namespace KompletacjaMELRATRA
 			ThreadStart trdReceiving = () =>
 			{
 				Thread.CurrentThread.IsBackground = true;
+				// stary plik jest usuwany, by nieudany odbior nie wczytal poprzednich danych
+				File.Delete(XmlDataFile.NameAfterCompletion());
 				_transmitter.FromDataCollector();
+				if (File.Exists(XmlDataFile.NameAfterCompletion()))
+				{
+					try
+					{
+						DataTable odebrane = new DataTable();
+						odebrane.ReadXml(XmlDataFile.NameAfterCompletion());
+						tabela = odebrane;
+					}
+					catch (Exception ex)
+					{
+						UpdateResultMessage("Błąd odczytu danych: " + ex.Message);
+					}
+				}
 				CloseForm();
 			};
 			new Thread(trdReceiving).Start();

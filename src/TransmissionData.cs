@@ -30,7 +30,7 @@ public class TransmissionData : ITransmissionObserved, IDisposable
         try
         {
             Thread.Sleep(20);
-            result = _tcpListener.Pending();
+            result = !_tcpListener.Pending();
         }
         catch { }
         
@@ -48,6 +48,16 @@ public class TransmissionData : ITransmissionObserved, IDisposable
     // Przesyłanie z aplikacji do kolektora
     public void ToDataCollector()
     {
+        try
+        {
+            DataToSend.WriteXml(XmlDataFile.NameBeforeCompletion(), XmlWriteMode.WriteSchema);
+        }
+        catch (Exception ex)
+        {
+            UpdateResultMessage("Błąd podczas transmisji: " + ex.Message);
+            return;
+        }
+
         try
         {
             _tcpListener = new TcpListener(IPAddress.Any, 8080);
