@@ -50,7 +50,7 @@ namespace KompletacjaMELRATRA
 
             new SqlCeEngine("Data Source=" + baza).CreateDatabase();
             Connection.Open();
-            SqlCeCommand cmd = new SqlCeCommand(File.ReadAllText(Application.StartupPath + "\\kompletacja.sql"), Connection);
+            SqlCeCommand cmd = new SqlCeCommand(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "kompletacja.sql")), Connection);
             cmd.ExecuteNonQuery();
             cmd.Dispose();
         }
