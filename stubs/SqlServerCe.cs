@@ -15,7 +15,7 @@ namespace System.Data.SqlServerCe
         // 25016 is the native error SQL Server Compact gives for a duplicate key.
         public SqlCeException(SqliteException inner) : base(inner.Message, inner)
         {
-            NativeError = inner.ErrorCode == SQLiteErrorCode.Constraint ? 25016 : (int)inner.ErrorCode;
+            NativeError = inner.ErrorCode == SQLiteErrorCode.Constraint && inner.Message.Contains("UNIQUE") ? 25016 : (int)inner.ErrorCode;
         }
 
         public int NativeError { get; private set; }

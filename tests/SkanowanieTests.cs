@@ -37,7 +37,7 @@ namespace KompletacjaMELRATRA.Tests
                 Assert.Equal("100", Pomoc.Pole<ListView>(okno, "listView1").Items[0].SubItems[5].Text);
 
                 // A picked document is not opened for scanning again.
-                komunikaty = Pomoc.Odpowiadaj(DialogResult.OK, () => Pomoc.Wywolaj(okno, "buttonOK_Click", null, null), f => Assert.True(false, f.Name));
+                komunikaty = Pomoc.Odpowiadaj(DialogResult.OK, () => Pomoc.Wywolaj(okno, "buttonOK_Click", null, null), f => Assert.Fail(f.Name));
                 Assert.Equal(new[] { "Dokument ZK 1 jest już Skompletowany." }, komunikaty);
             }
         }
