@@ -574,11 +574,19 @@ namespace KompletacjaMELRATRA
 			IPHostEntry host;
 
 			// In USB mode the default host is used, otherwise the user host; both use
-			// TransmisjaDefaultPort.
-			if (Parametry.TransmisjaUSB)
-				host = Dns.GetHostEntry(Parametry.TransmisjaDefaultHost);
-			else
-				host = Dns.GetHostEntry(Parametry.TransmisjaUserHost);
+			// TransmisjaDefaultPort. A host that does not resolve shows the message and aborts.
+			try
+			{
+				if (Parametry.TransmisjaUSB)
+					host = Dns.GetHostEntry(Parametry.TransmisjaDefaultHost);
+				else
+					host = Dns.GetHostEntry(Parametry.TransmisjaUserHost);
+			}
+			catch (System.Exception err1)
+			{
+				MessageBox.Show(err1.Message);
+				return false;
+			}
 
 			int i = 0;
 			Stream oFile = null;

@@ -63,6 +63,9 @@ namespace KompletacjaMELRATRA.Tests
             Assert.Single(Pobierz(null));
             Assert.Equal(new[] { "Brak danych w pobranym pliku!" }, Pobierz(Dokument("ZK 8", 0)));
             Assert.Equal(0, Common.IleDokumentów());
+
+            Parametry.TransmisjaUserHost = "nieznany-komputer.invalid";
+            Assert.Single(Pobierz(null));
         }
 
         [Fact]
