@@ -154,7 +154,8 @@ namespace KompletacjaMELRATRA
 				Thread.CurrentThread.IsBackground = true;			
 				_transmitter.DataToSend = dataToSend;
 				_transmitter.ToDataCollector();
-				CloseForm();
+				if (!_isClosing)
+					CloseForm();
 			};
 			progressBar1.Maximum = 100;
 
@@ -181,7 +182,8 @@ namespace KompletacjaMELRATRA
 						UpdateResultMessage("Błąd odczytu danych: " + ex.Message);
 					}
 				}
-				CloseForm();
+				if (!_isClosing)
+					CloseForm();
 			};
 			new Thread(trdReceiving).Start();
 		}
@@ -192,7 +194,7 @@ namespace KompletacjaMELRATRA
 		{
 			if (this.InvokeRequired)
 			{
-				if (labelResult.Parent != null)
+				if (labelResult.Parent != null && !_isClosing)
 				{
 					this.Invoke(new MethodInvoker(() => labelResult.Text = message));
 				}
@@ -207,7 +209,7 @@ namespace KompletacjaMELRATRA
 		{
 			if (this.InvokeRequired)
 			{
-				if (labelTransfer.Parent != null)
+				if (labelTransfer.Parent != null && !_isClosing)
 				{
 					this.Invoke(new MethodInvoker(() => labelTransfer.Text = message));
 				}
@@ -222,7 +224,7 @@ namespace KompletacjaMELRATRA
 		{
 			if (this.InvokeRequired)
 			{
-				if (progressBar1.Parent != null)
+				if (progressBar1.Parent != null && !_isClosing)
 				{
 					this.Invoke(new MethodInvoker(() => progressBar1.Value = progress));
 				}
