@@ -36,6 +36,8 @@ public class TransmissionData : ITransmissionObserved, IDisposable
         
         while (result)
         {
+            // czeka bez zajmowania procesora; Abort() watku w pustej petli wywraca Mono
+            Thread.Sleep(100);
             tick_1=DateTime.Now.Ticks;
             if (tick_1 - tick_0 > 230e6 )
             {
@@ -79,6 +81,8 @@ public class TransmissionData : ITransmissionObserved, IDisposable
         catch (Exception ex)
         {
             UpdateResultMessage("Błąd podczas transmisji: " + ex.Message);
+            trd.Abort();
+            return;
         }
 
         UpdateResultMessage("Rozpoczęty nasłuch na porcie 8080");
@@ -112,31 +116,41 @@ public class TransmissionData : ITransmissionObserved, IDisposable
                 fileStream = File.Open(XmlDataFile.NameBeforeCompletion(), FileMode.Open);
                 int file_length = (int)fileStream.Length;
                 string fileName = string.Empty;
-                while (true)
+                try
                 {
-                    Thread.Sleep(100);
-                    len = fileStream.Read(buff, 0, BufferSize);
-                    if (transmission.DataAvailable)
+                    while (true)
                     {
-                        UpdateResultMessage("Niezgodny tryb transmisji z terminalem");
-                        trd.Abort();
-                        return;
+                        Thread.Sleep(100);
+                        len = fileStream.Read(buff, 0, BufferSize);
+                        if (transmission.DataAvailable)
+                        {
+                            UpdateResultMessage("Niezgodny tryb transmisji z terminalem");
+                            trd.Abort();
+                            return;
+                        }
+                        transmission.Write(buff, 0, len);
+                        all_len += len;
+                        int progress = file_length == 0 ? 100 : (int)((float)all_len / (float)file_length * 100);
+                        if (progress > 100)
+                            progress = 100;
+                        UpdateTransmissionProgress(progress);
+                        UpdateTransmissionMessage("Wysyłanie danych..." + all_len / 1024 + " KB [" + progress + " %]");
+                        if (len == 0)
+                            break;
                     }
-                    transmission.Write(buff, 0, len);
-                    all_len += len;
-                    int progress = (int)((float)all_len / (float)file_length * 100);
-                    if (progress > 100)
-                        progress = 100;
-                    UpdateTransmissionProgress(progress);
-                    UpdateTransmissionMessage("Wysyłanie danych..." + all_len / 1024 + " KB [" + progress + " %]");
-                    if (len == 0)
-                        break;
                 }
-
-                transmission.Close();
-                fileStream.Close();
-                socket.Close();
-                _tcpListener.Stop();
+                catch (Exception ex)
+                {
+                    UpdateResultMessage("Błąd podczas transmisji: " + ex.Message);
+                    return;
+                }
+                finally
+                {
+                    transmission.Close();
+                    fileStream.Close();
+                    socket.Close();
+                    _tcpListener.Stop();
+                }
                 UpdateResultMessage("Zakończono wysyłanie danych");
 
                 return;
@@ -168,6 +182,8 @@ public class TransmissionData : ITransmissionObserved, IDisposable
         catch (Exception ex)
         {
             UpdateResultMessage("Błąd podczas transmisji: " + ex.Message);
+            trd.Abort();
+            return;
         }
 
         UpdateResultMessage("Rozpoczęty nasłuch na porcie 8080");
@@ -199,21 +215,31 @@ public class TransmissionData : ITransmissionObserved, IDisposable
                 int all_len = 0;
                 fileStream = File.Open(XmlDataFile.NameAfterCompletion(), FileMode.Create);
                 UpdateResultMessage("Odbieranie...");
-                while (true)
+                try
                 {
-                    Thread.Sleep(100);
-                    len = transmission.Read(buff, 0, BufferSize);
-                    fileStream.Write(buff, 0, len);
-                    all_len += len;
-                    UpdateTransmissionMessage("Odbieranie..." + all_len / 1024 + " [KB]");
-                    if (len == 0)
-                        break;
+                    while (true)
+                    {
+                        Thread.Sleep(100);
+                        len = transmission.Read(buff, 0, BufferSize);
+                        fileStream.Write(buff, 0, len);
+                        all_len += len;
+                        UpdateTransmissionMessage("Odbieranie..." + all_len / 1024 + " [KB]");
+                        if (len == 0)
+                            break;
+                    }
                 }
-
-                transmission.Close();
-                fileStream.Close();
-                socket.Close();
-                _tcpListener.Stop();
+                catch (Exception ex)
+                {
+                    UpdateResultMessage("Błąd podczas transmisji: " + ex.Message);
+                    return;
+                }
+                finally
+                {
+                    transmission.Close();
+                    fileStream.Close();
+                    socket.Close();
+                    _tcpListener.Stop();
+                }
                 UpdateResultMessage("Zakończono odbieranie danych");
 
                 return;
@@ -249,7 +275,8 @@ public class TransmissionData : ITransmissionObserved, IDisposable
     {
         if (_tcpListener != null)
         {
-            if (_tcpListener.Server.Connected)
+            // watek limitu czasu przerwany w trakcie Stop() zostawia sluchacza bez gniazda
+            if (_tcpListener.Server != null && _tcpListener.Server.Connected)
                 _tcpListener.Server.Disconnect(true);
             _tcpListener.Stop();
         }

@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -85,6 +88,65 @@ namespace KompletacjaMELRATRA.Tests
             Assert.Equal(new[] { "W wersji demonstracyjnej wysyłanych jest 5 rekordów z kolektora." }, komunikaty);
             Assert.Equal(5, odbior.tabela.Rows.Count);
             Assert.All(odbior.tabela.Rows.Cast<DataRow>(), r => Assert.Equal("ZK 1", r["NumerPelny"]));
+        }
+
+        // Waits until the Send window has closed itself and returns its last message.
+        private static string Koniec(Send okno)
+        {
+            for (int i = 0; i < 300 && !okno.IsDisposed; i++) Thread.Sleep(100);
+            Assert.True(okno.IsDisposed);
+            return Pomoc.Pole<Label>(okno, "labelResult").Text;
+        }
+
+        [Fact]
+        public void SendWindowEndsAFailedTransferWithItsMessage()
+        {
+            // Port 8080 already in use.
+            Send okno = new Send();
+            TcpListener zajety = new TcpListener(IPAddress.Any, 8080);
+            zajety.Start();
+            try
+            {
+                okno.Pobierz();
+                Assert.StartsWith("Błąd podczas transmisji: ", Koniec(okno));
+            }
+            finally { zajety.Stop(); }
+
+            // No terminal at all: listening stops after about 23 s.
+            okno = new Send();
+            okno.Pobierz();
+            Assert.StartsWith("Przekroczony czas oczekiwania", Koniec(okno));
+        }
+
+        [Fact]
+        public void SendWindowClosedWhileWaitingOrATerminalInTheWrongModeLeaveTheNextTransferWorking()
+        {
+            List<object> bledy = new List<object>();
+            UnhandledExceptionEventHandler zapisz = (s, e) => bledy.Add(e.ExceptionObject);
+            AppDomain.CurrentDomain.UnhandledException += zapisz;
+            try
+            {
+                // The user closes the window while it waits for the terminal.
+                Send okno = new Send();
+                okno.Pobierz();
+                Pomoc.Odpowiadaj(DialogResult.OK, () => okno.ShowDialog(), f => f.Close());
+                Thread.Sleep(1500);
+            }
+            finally { AppDomain.CurrentDomain.UnhandledException -= zapisz; }
+            Assert.Empty(bledy);
+
+            // The terminal sends while the PC sends.
+            Send wysylanie = new Send();
+            wysylanie.Transmituj(Dokument("ZK 9", 1));
+            Thread.Sleep(1000);
+            using (TcpClient terminal = new TcpClient("127.0.0.1", 8080))
+            {
+                terminal.GetStream().Write(new byte[] { 60 }, 0, 1);
+                Assert.Equal("Niezgodny tryb transmisji z terminalem", Koniec(wysylanie));
+            }
+
+            Assert.Empty(Pobierz(Dokument("ZK 9", 1)));
+            Assert.Equal(1, Common.IleDokumentów());
         }
     }
 }
