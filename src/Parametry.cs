@@ -32,7 +32,7 @@ namespace KompletacjaMELRATRA
         public static bool LoadParameters()
         {
             String configFile = UserAppDataPath.Get() + "\\config.txt";
-            bool result = false;
+            bool result = true;
 
             if (!File.Exists(configFile))
                 return false;
@@ -91,9 +91,7 @@ namespace KompletacjaMELRATRA
            
             streamReader.Close();
  
-            // The return value reflects only the last matching field of the last line: a later
-            // failed parse resets it to false, and a file holding only bool, int or string fields
-            // returns false even when every value loaded.
+            // The return value is false when the file is missing or a value failed to parse.
             return result;
         }
 

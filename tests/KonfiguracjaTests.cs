@@ -18,7 +18,7 @@ namespace KompletacjaMELRATRA.Tests
             Parametry.TransmisjaUSB = Parametry.OverwriteOldDocs = false;
             Parametry.TransmisjaUserHost = "";
 
-            Parametry.LoadParameters();
+            Assert.True(Parametry.LoadParameters());
 
             Assert.True(Parametry.TransmisjaUSB);
             Assert.Equal("komputer-pc", Parametry.TransmisjaUserHost);
