@@ -11,7 +11,7 @@ namespace KompletacjaMELRATRA
             
             if (System.IO.File.Exists(sourcePath))
             {
-                System.IO.File.Copy(sourcePath, destPath);
+                System.IO.File.Copy(sourcePath, destPath, true);
                 Parametry.LoadParameters();
             }
 
