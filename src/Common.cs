@@ -35,7 +35,7 @@ namespace KompletacjaMELRATRA
                 dataTable.Locale = CultureInfo.InvariantCulture;
                 dataAdapter.Fill(dataTable);
             }
-            catch (SqlException ex) { }
+            catch (SqlException ex) { throw; }
             // zwrocenie efektu w postaci wypelnionej tabeli
             return dataTable;
         }
@@ -55,7 +55,7 @@ namespace KompletacjaMELRATRA
               dataTable.Locale = CultureInfo.InvariantCulture;
               dataAdapter.Fill(dataTable);
           }
-          catch (SqlException ex) { }
+          catch (SqlException ex) { throw; }
           // zwrocenie efektu w postaci wypelnionej tabeli
           return dataTable;
       }
@@ -122,9 +122,9 @@ namespace KompletacjaMELRATRA
         {
             tmp = tmp + dt.Columns[cn].ColumnName + separator;
         }
-        // Only the last character is cut off, which removes the trailing separator fully only when
-        // the separator is one character long.
-        tmp = tmp.Substring(0, tmp.Length - 1);
+        // The trailing separator is cut off, whatever its length; a table with no columns gives
+        // empty lines.
+        tmp = tmp.Substring(0, Math.Max(0, tmp.Length - separator.Length));
         tmp += "\r\n";
         if(ZapiszNazwyKolumn)
             sw.Write(tmp);
@@ -147,7 +147,7 @@ namespace KompletacjaMELRATRA
                                 tmp = tmp + dt.Rows[rn][cn]+ separator;
                             }
                         }
-                        tmp = tmp.Substring(0, tmp.Length -  1);
+                        tmp = tmp.Substring(0, Math.Max(0, tmp.Length - separator.Length));
                         tmp += "\r\n";
                         sw.Write(tmp);
                         tmp = "";

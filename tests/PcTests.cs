@@ -1,4 +1,5 @@
 using System.Data;
+using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -40,6 +41,14 @@ namespace KompletacjaMELRATRA.Tests
             finally { Thread.CurrentThread.CurrentCulture = kultura; }
 
             Assert.Equal("Ilosc;Nazwa\r\n1.5;Mleko\r\n", File.ReadAllText(plik));
+        }
+
+        [Fact]
+        public void FillDataTableSQLPassesOnTheErrorOfAnUnreachableServer()
+        {
+            SqlConnection polaczenie = new SqlConnection("Data Source=127.0.0.1,1;Connect Timeout=2;User ID=a;Password=b");
+            Assert.Throws<SqlException>(() => new Common().FillDataTableSQL(polaczenie, "SELECT 1"));
+            Assert.Throws<SqlException>(() => new Common().FillDataTableSQL(new SqlCommand("SELECT 1", polaczenie)));
         }
     }
 }
