@@ -386,6 +386,8 @@ namespace KompletacjaMELRATRA
 				}
 
 				DataTable Docs = new DataTable();
+				SqlCeCommand cmd = null;
+				SqlCeResultSet r = null;
 
 				try
 				{
@@ -404,12 +406,12 @@ namespace KompletacjaMELRATRA
 
 					int inserted_rows = 0;
 
-					SqlCeCommand cmd = Program.Connection.CreateCommand();
+					cmd = Program.Connection.CreateCommand();
 					cmd.CommandText = "kompletacja";
 					cmd.CommandType = CommandType.TableDirect;
 					// One updatable record is reused for every row, so each column must be set on
 					// every pass or the previous row's value is inserted.
-					SqlCeResultSet r = cmd.ExecuteResultSet(ResultSetOptions.Updatable);
+					r = cmd.ExecuteResultSet(ResultSetOptions.Updatable);
 					SqlCeUpdatableRecord record = r.CreateRecord();
 
 					// Existing rows of every downloaded document number are deleted first, so a
@@ -483,9 +485,6 @@ namespace KompletacjaMELRATRA
 						progressBar1.Refresh();
 					}
 
-					r.Dispose();
-					cmd.Dispose();
-
 					// The summary is thrown only to reach the message box in the catch below; rows
 					// already inserted are kept.
 					if (errors_sql > 0 || errors_pk > 0)
@@ -513,6 +512,9 @@ namespace KompletacjaMELRATRA
 					MessageBox.Show(a.Message);
 				}
 
+				// The result set and command are released after a failed row too.
+				if (r != null) r.Dispose();
+				if (cmd != null) cmd.Dispose();
 				Docs.Dispose();
 			}
 
@@ -660,7 +662,7 @@ namespace KompletacjaMELRATRA
 					try
 					{
 						oFile.Close();
-						break;
+						if (!err) break;
 					}
 					catch
 					{
@@ -678,6 +680,7 @@ namespace KompletacjaMELRATRA
 			}
 			catch
 			{
+				err = true;
 				try { netStream.Close(); }
 				catch { }
 				try { connection.Close(); }
@@ -685,6 +688,7 @@ namespace KompletacjaMELRATRA
 				try { oFile.Close(); }
 				catch { }
 				label_transmisja.Visible = false;
+				MessageBox.Show("Błąd w czasie transmisji");
 			}
 
 			GC.Collect();
