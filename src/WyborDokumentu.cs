@@ -195,6 +195,7 @@ namespace KompletacjaMELRATRA
             {
                 Wypelnij();
             }
+            skanowanie.Dispose();
 
             // This runs whether or not the scan dialog returned OK, so the opened document stays
             // focused instead of row 0.
@@ -367,6 +368,7 @@ namespace KompletacjaMELRATRA
             }
             Podglad podglad = new Podglad(listitem.SubItems[0].Text);
             podglad.ShowDialog();
+            podglad.Dispose();
 
             GC.Collect();
 
