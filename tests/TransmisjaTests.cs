@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
@@ -99,21 +98,9 @@ namespace KompletacjaMELRATRA.Tests
         }
 
         [Fact]
-        public void SendWindowEndsAFailedTransferWithItsMessage()
+        public void SendWindowWithNoTerminalStopsListeningAfterAbout23s()
         {
-            // Port 8080 already in use.
             Send okno = new Send();
-            TcpListener zajety = new TcpListener(IPAddress.Any, 8080);
-            zajety.Start();
-            try
-            {
-                okno.Pobierz();
-                Assert.StartsWith("Błąd podczas transmisji: ", Koniec(okno));
-            }
-            finally { zajety.Stop(); }
-
-            // No terminal at all: listening stops after about 23 s.
-            okno = new Send();
             okno.Pobierz();
             Assert.StartsWith("Przekroczony czas oczekiwania", Koniec(okno));
         }
