@@ -126,6 +126,9 @@ namespace KompletacjaMELRATRA
 		/// </summary>
 		private void CloseForm()
 		{
+			// okno juz zamykane (takze przez uzytkownika) nie jest zamykane drugi raz
+			if (_isClosing)
+				return;
 			_isClosing = true;
 			Thread.Sleep(1000);
 			// jeśli funkcja została przerwana przez użytkownika należy zwolnić port
@@ -154,8 +157,7 @@ namespace KompletacjaMELRATRA
 				Thread.CurrentThread.IsBackground = true;			
 				_transmitter.DataToSend = dataToSend;
 				_transmitter.ToDataCollector();
-				if (!_isClosing)
-					CloseForm();
+				CloseForm();
 			};
 			progressBar1.Maximum = 100;
 
@@ -182,8 +184,7 @@ namespace KompletacjaMELRATRA
 						UpdateResultMessage("Błąd odczytu danych: " + ex.Message);
 					}
 				}
-				if (!_isClosing)
-					CloseForm();
+				CloseForm();
 			};
 			new Thread(trdReceiving).Start();
 		}
