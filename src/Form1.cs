@@ -293,7 +293,9 @@ namespace KompletacjaMELRATRA
 
 		private void buttonKonfiguracja_Click(object sender, System.EventArgs e)
 		{
-			new Konfiguracja().ShowDialog();
+			Konfiguracja konfiguracja = new Konfiguracja();
+			konfiguracja.ShowDialog();
+			konfiguracja.Dispose();
 			GC.Collect();
 		}
 
@@ -360,7 +362,9 @@ namespace KompletacjaMELRATRA
 				MessageBox.Show("Brak danych do kompletacji.\nNajpierw pobierz dane z Subiekta");
 				return;
 			}
-			new WyborDokumentu().ShowDialog();
+			WyborDokumentu wyborDokumentu = new WyborDokumentu();
+			wyborDokumentu.ShowDialog();
+			wyborDokumentu.Dispose();
 			GC.Collect();
 		}
 
