@@ -223,8 +223,8 @@ namespace KompletacjaMELRATRA
 				if (Program.SerialNumber == "00000000") Program.TypKolektora = "";
 			}
 
-			Program.oo.progressBar1.Value = 100;
-			Program.oo.progressBar1.Refresh();
+			Program.Powitanie.progressBar1.Value = 100;
+			Program.Powitanie.progressBar1.Refresh();
 
 			if (Program.TypKolektora == "DATALOGIC")
 			{
@@ -273,11 +273,11 @@ namespace KompletacjaMELRATRA
 			CreateLink(Program.ApplicationPath + @"\KompletacjawGT.exe", @"\windows\Desktop\Kompletacja melraTra.lnk", "");
 			CreateLink(Program.ApplicationPath + @"\KompletacjawGT.exe", @"\windows\Programs\Kompletacja melraTra.lnk", "");
 
-			Program.oo.SuspendLayout();
-			Program.oo.Hide();
-			Program.oo.Refresh();
-			Program.oo.ResumeLayout();
-			Program.oo.Close();
+			Program.Powitanie.SuspendLayout();
+			Program.Powitanie.Hide();
+			Program.Powitanie.Refresh();
+			Program.Powitanie.ResumeLayout();
+			Program.Powitanie.Close();
 
 			this.ResumeLayout();
 

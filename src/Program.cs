@@ -16,7 +16,7 @@ namespace KompletacjaMELRATRA
         public static string TypKolektora = "";
         public static bool Demo = true;
         public static SqlCeConnection Connection = new SqlCeConnection("Data Source=" + ApplicationPath + "\\Kompletacja.sdf");
-        public static Powitanie oo;
+        public static Powitanie Powitanie;
 
         [STAThread]
         static void Main()
@@ -28,9 +28,9 @@ namespace KompletacjaMELRATRA
 
             OtworzBaze();
 
-            oo = new Powitanie();
-            oo.Show();
-            oo.Refresh();
+            Powitanie = new Powitanie();
+            Powitanie.Show();
+            Powitanie.Refresh();
 
             Application.Run(new Form1());
             Connection.Close();
