@@ -11,12 +11,12 @@ namespace KompletacjaMELRATRA
     {
         public static bool Check()
         {
-            var METHOD_DEFAULT = new ManagementClass("Win32_Process");
+            var processClass = new ManagementClass("Win32_Process");
             int n = 0;
 
-            foreach (var PROCESS in METHOD_DEFAULT.GetInstances())
+            foreach (var process in processClass.GetInstances())
             {
-                if (PROCESS["Name"].Equals("KompletacjaMELRATRA.exe"))
+                if (process["Name"].Equals("KompletacjaMELRATRA.exe"))
                 {
                     n++;
                 }
