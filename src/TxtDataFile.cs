@@ -8,7 +8,7 @@ namespace KompletacjaMELRATRA
     public static class TxtDataFile
     {
 
-        public static String NameBerofeCompletion()
+        public static String NameBeforeCompletion()
         {
             return UserAppDataPath.Get() + "\\output.txt";
         }
