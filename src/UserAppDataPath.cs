@@ -9,30 +9,30 @@ namespace KompletacjaMELRATRA
     {
         public static string Get()
         {
-            string vagueFolderName = string.Empty;
+            string folderPath = string.Empty;
 
             try
             {
-                Assembly tmp = Assembly.GetEntryAssembly();
+                Assembly assembly = Assembly.GetEntryAssembly();
 
                 Type attributeType = typeof(AssemblyCompanyAttribute);
-                object[] attrs = tmp.GetCustomAttributes(attributeType, false);
+                object[] attrs = assembly.GetCustomAttributes(attributeType, false);
                 AssemblyCompanyAttribute company = (AssemblyCompanyAttribute)attrs[0];
 
-                vagueFolderName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+                folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
 
-                vagueFolderName += "\\Lorrerio";
-                vagueFolderName = vagueFolderName + "\\" + tmp.GetName().Name;
+                folderPath += "\\Lorrerio";
+                folderPath = folderPath + "\\" + assembly.GetName().Name;
 
                 // create distinct folders if they don't exist
-                CreatePath(vagueFolderName);
+                CreatePath(folderPath);
             }
             // exception - we can't get a folder path
             catch
             {
             }
 
-            return vagueFolderName;
+            return folderPath;
         }
 
         private static void CreatePath(string path)
