@@ -42,24 +42,22 @@ namespace KompletacjaMELRATRA
             if (streamReader == null)
                 return result;
 
-            string tekstz = "";
+            string linia = "";
            
-            while((tekstz = streamReader.ReadLine() )!= null)
+            while((linia = streamReader.ReadLine() )!= null)
             {
-                FieldInfo field;        // pole w clasie parametry
                 String valstr;             // odczytany parametr jako string
             
                 // Every public static field is a setting by reflection, so a new public field is
                 // read and written under its own name; renaming a field makes old config lines
                 // stop loading.
                 FieldInfo[] fields = typeof(Parametry).GetFields();
-                foreach(var fi in fields)
+                foreach(FieldInfo field in fields)   // pole w klasie Parametry
                 {
-                    field = fi;
-                    if (field.Name != ParseText2(tekstz, "|", 0))      // sprawdzam czy nazwa pola jest taka sama jak zapisana w pliku
+                    if (field.Name != ParseText(linia, "|", 0))      // sprawdzam czy nazwa pola jest taka sama jak zapisana w pliku
                         continue;
 
-                    valstr = ParseText2(tekstz, "|", 1);
+                    valstr = ParseText(linia, "|", 1);
 
                     try
                     {
@@ -67,15 +65,15 @@ namespace KompletacjaMELRATRA
                         // name ("Boolean", "Int32", ...), so only those five types load; a field
                         // of any other type sets result to true without being read.
                         if (field.FieldType.Name == TypeCode.Boolean.ToString())
-                            field.SetValue(field, Boolean.Parse(valstr));
+                            field.SetValue(null, Boolean.Parse(valstr));
                         else if (field.FieldType.Name == TypeCode.Int32.ToString())
-                            field.SetValue(field, Int32.Parse(valstr));
+                            field.SetValue(null, Int32.Parse(valstr));
                         else if (field.FieldType.Name == TypeCode.UInt64.ToString())
-                            field.SetValue(field, UInt64.Parse(valstr));
+                            field.SetValue(null, UInt64.Parse(valstr));
                         else if (field.FieldType.Name == TypeCode.String.ToString())
-                            field.SetValue(field, valstr);
+                            field.SetValue(null, valstr);
                         else if (field.FieldType.Name == TypeCode.Decimal.ToString())
-                            field.SetValue(field, Decimal.Parse(valstr));
+                            field.SetValue(null, Decimal.Parse(valstr));
                         else
                             result = true;
                     }
@@ -110,14 +108,13 @@ namespace KompletacjaMELRATRA
 
                 FieldInfo[] fields = typeof(Parametry).GetFields();
 
-                foreach (var fi in fields)
+                foreach (FieldInfo field in fields)
                 {
-                    FieldInfo field = fi;
                     try
                     {
                         // A value containing "|" is cut at the first separator when read back,
-                        // because ParseText2 takes only the second piece.
-                        streamWriter.WriteLine(field.Name + "|" + field.GetValue(field).ToString());
+                        // because ParseText takes only the second piece.
+                        streamWriter.WriteLine(field.Name + "|" + field.GetValue(null).ToString());
                     }
                     catch
                     {
@@ -136,7 +133,7 @@ namespace KompletacjaMELRATRA
 
         //////////////////////////////////////////////////////////////////////
         // parsuje tekst 
-        static String ParseText2(string tresc, string separator, int nr_pola)
+        static String ParseText(string tresc, string separator, int nr_pola)
         {
 
             string[] pola = new string[3];
