@@ -35,7 +35,7 @@ namespace KompletacjaMELRATRA
                 dataTable.Locale = CultureInfo.InvariantCulture;
                 dataAdapter.Fill(dataTable);
             }
-            catch (SqlException ex) { throw; }
+            catch (SqlException) { throw; }
             // zwrocenie efektu w postaci wypelnionej tabeli
             return dataTable;
         }
@@ -44,7 +44,7 @@ namespace KompletacjaMELRATRA
       {
           // The command runs on its own connection, so that connection is opened here when needed
           // and is not closed afterwards.
-          SqlConnection connection = (SqlConnection) command.Connection;
+          SqlConnection connection = command.Connection;
           // tworzenie obiektu DataTable
           DataTable dataTable = new DataTable();
           // wypelnienie tabeli danymi
@@ -55,7 +55,7 @@ namespace KompletacjaMELRATRA
               dataTable.Locale = CultureInfo.InvariantCulture;
               dataAdapter.Fill(dataTable);
           }
-          catch (SqlException ex) { throw; }
+          catch (SqlException) { throw; }
           // zwrocenie efektu w postaci wypelnionej tabeli
           return dataTable;
       }
@@ -92,20 +92,20 @@ namespace KompletacjaMELRATRA
         if (plik == "")   // brak nazwy pliku - pytamy uzytkownika
         {
             // pokazuje okienko "save as.."  plik TXT
-            SaveFileDialog kk = new SaveFileDialog();
-            kk.Filter = "Plik tekstowy (*.txt)|*.txt|Dowolny plik (*.*)|*.*";
-            kk.FilterIndex = 1;
-            kk.DefaultExt = "txt";
-            kk.AddExtension = true;
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "Plik tekstowy (*.txt)|*.txt|Dowolny plik (*.*)|*.*";
+            saveFileDialog.FilterIndex = 1;
+            saveFileDialog.DefaultExt = "txt";
+            saveFileDialog.AddExtension = true;
 
-            if (kk.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                plik = kk.FileName;
+                plik = saveFileDialog.FileName;
             }
 
             // If the dialog was cancelled, the name stays empty and the method returns 0 without
             // writing anything.
-            if (kk.FileName.Equals(""))
+            if (saveFileDialog.FileName.Equals(""))
                 return wynik;
         }
 
