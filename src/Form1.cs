@@ -123,7 +123,7 @@ namespace KompletacjaMELRATRA
 				int outbuffersize = outbuf.Length;
 				int realsize = 0;
 
-				bool bret = KernelIoControl(IOCTL_HAL_GET_DEVICEID, IntPtr.Zero, 0, outbuf, outbuffersize, ref realsize);
+				KernelIoControl(IOCTL_HAL_GET_DEVICEID, IntPtr.Zero, 0, outbuf, outbuffersize, ref realsize);
 
 				System.Text.StringBuilder hwver = new System.Text.StringBuilder();
 
@@ -755,7 +755,7 @@ namespace KompletacjaMELRATRA
 						netStream.Write(buffer, 0, bytesRead);
 						tx_length += bytesRead;
 						// For example, 40000 of 80000 bytes gives 50; the value is capped at 100.
-						int percents = (int)(((float)tx_length / (float)file_length) * 100.0);
+						int percents = (int)(((float)tx_length / file_length) * 100.0);
 						if (percents > 100) percents = 100;
 						label_transmisja.Text = "Wysyłanie: " + (tx_length / 1024) + " KB  [" + percents + " %]";
 						label_transmisja.Refresh();

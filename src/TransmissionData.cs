@@ -115,7 +115,6 @@ public class TransmissionData : ITransmissionObserved, IDisposable
 
                 fileStream = File.Open(XmlDataFile.NameBeforeCompletion(), FileMode.Open);
                 int file_length = (int)fileStream.Length;
-                string fileName = string.Empty;
                 try
                 {
                     while (true)
@@ -130,7 +129,7 @@ public class TransmissionData : ITransmissionObserved, IDisposable
                         }
                         transmission.Write(buff, 0, len);
                         all_len += len;
-                        int progress = file_length == 0 ? 100 : (int)((float)all_len / (float)file_length * 100);
+                        int progress = file_length == 0 ? 100 : (int)((float)all_len / file_length * 100);
                         if (progress > 100)
                             progress = 100;
                         UpdateTransmissionProgress(progress);
