@@ -46,7 +46,7 @@ namespace KompletacjaMELRATRA
 
         private void textBoxKod_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar != 13)
+            if (e.KeyChar != (char)Keys.Enter)
                 return;
             e.Handled = true;
 

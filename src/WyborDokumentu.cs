@@ -122,13 +122,13 @@ namespace KompletacjaMELRATRA
         /// Esc (27) closes the form and Enter (13) opens the focused document. The same key
         /// handling is attached to the form and the list.
         /// </summary>
-        private void IstniejacyDokument_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        private void WyborDokumentu_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 this.buttonAnuluj_Click(null, null);
             }
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 this.buttonOK_Click(null, null);
             }
@@ -213,7 +213,7 @@ namespace KompletacjaMELRATRA
         {
             if (label3.ForeColor == Color.Red)
             {
-                label3.ForeColor = Color.FromArgb(192, 224, 255); ;
+                label3.ForeColor = Color.FromArgb(192, 224, 255);
             }
             else if (label3.ForeColor == Color.FromArgb(192, 224, 255))
             {
@@ -298,11 +298,11 @@ namespace KompletacjaMELRATRA
 
 
         /// <summary>
-        /// With result 1, only rows whose NumerPelny equals the focused row's first column are
+        /// With tryb 1, only rows whose NumerPelny equals the focused row's first column are
         /// deleted. With 2, every row of kompletacja is deleted whatever is focused. Errors are
         /// shown in a message box and not rethrown, so callers still refill the list.
         /// </summary>
-        private void KasujDokument(int result)
+        private void KasujDokument(int tryb)
         {
             ListViewItem listitem = listView1.FocusedItem;
             String NrPelnyDokumentu = "";
@@ -312,36 +312,36 @@ namespace KompletacjaMELRATRA
                 NrPelnyDokumentu = listitem.SubItems[0].Text;
             }
 
-            SqlCeCommand insCmd = new SqlCeCommand("", Program.Connection);
-            if (result == 1)
+            SqlCeCommand delCmd = new SqlCeCommand("", Program.Connection);
+            if (tryb == 1)
             {
-                insCmd.CommandText = "DELETE FROM kompletacja WHERE NumerPelny=@NumerPelny";
-                insCmd.Parameters.AddWithValue("@NumerPelny", NrPelnyDokumentu);
+                delCmd.CommandText = "DELETE FROM kompletacja WHERE NumerPelny=@NumerPelny";
+                delCmd.Parameters.AddWithValue("@NumerPelny", NrPelnyDokumentu);
             }
 
-            if (result == 2)
+            if (tryb == 2)
             {
-                insCmd.CommandText = "DELETE FROM kompletacja";
+                delCmd.CommandText = "DELETE FROM kompletacja";
             }
 
             try
             {
-                insCmd.ExecuteNonQuery();
+                delCmd.ExecuteNonQuery();
             }
             catch (Exception exp)
             {
                 System.Windows.Forms.MessageBox.Show(exp.Message);
             }
-            insCmd.Dispose();
+            delCmd.Dispose();
         }
 
         private void buttonOK_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 this.buttonAnuluj_Click(null, null);
             }
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 this.buttonOK_Click(null, null);
             }
@@ -352,7 +352,7 @@ namespace KompletacjaMELRATRA
         /// </summary>
         private void buttonAnuluj_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 this.buttonAnuluj_Click(null, null);
             }
@@ -557,7 +557,7 @@ namespace KompletacjaMELRATRA
             this.listView1.TabIndex = 4;
             this.listView1.View = System.Windows.Forms.View.Details;
             this.listView1.SelectedIndexChanged += new System.EventHandler(this.listView1_SelectedIndexChanged_1);
-            this.listView1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.IstniejacyDokument_KeyPress);
+            this.listView1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.WyborDokumentu_KeyPress);
             this.listView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listView1_KeyDown);
             // 
             // imageList1
@@ -717,7 +717,7 @@ namespace KompletacjaMELRATRA
             this.Text = "Form1";
             this.TopMost = true;
             this.Load += new System.EventHandler(this.WyborDokumentu_Load);
-            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.IstniejacyDokument_KeyPress);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.WyborDokumentu_KeyPress);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listView1_KeyDown);
             this.ResumeLayout(false);
 
