@@ -108,15 +108,15 @@ namespace KompletacjaMELRATRA
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Transmisja";
 			this.TopMost = true;
-			this.Load += new System.EventHandler(this.Wczytywanie_Load);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Wczytywanie_FormClosing);
+			this.Load += new System.EventHandler(this.Send_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Send_FormClosing);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
 		}
 		#endregion
 
-		private void Wczytywanie_Load(object sender, System.EventArgs e)
+		private void Send_Load(object sender, System.EventArgs e)
 		{
 			Inicjuj();
 		}
@@ -236,7 +236,7 @@ namespace KompletacjaMELRATRA
 			}
 		}
 
-		private void Wczytywanie_FormClosing(object sender, FormClosingEventArgs e)
+		private void Send_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if (!_isClosing)
 			{
